@@ -92,8 +92,6 @@ public class GameController : MonoBehaviour {
     
     public void GenerateNewGame()
     {
-        // Level can be 0 when "highscore" is saved but "level" is not, because GetInt returns 0
-        // for a missing key.
         if (Level == 0)
             Level = 1;
 
@@ -150,6 +148,7 @@ public class GameController : MonoBehaviour {
         if (Score > hScore)
         {
             hScore = Score;
+            PlayerPrefs.SetInt("highscore", hScore);
         }
         // Float division gives the progress fraction. For example, 15 / 60 = 0.25 of the bar.
         NextLevelProgress = Score / NextLevelScore;
@@ -183,9 +182,6 @@ public class GameController : MonoBehaviour {
     private void WrongAnswer()
     {
         GameOver();
-        // The high score is only saved to PlayerPrefs on a wrong answer, not when the timer runs
-        // out.
-        PlayerPrefs.SetInt("highscore", hScore);
         SendMessage("Ticking", false);
     }
     
@@ -216,9 +212,8 @@ public class GameController : MonoBehaviour {
         if (PlayerPrefs.HasKey("highscore"))
         {
             hScore = PlayerPrefs.GetInt("highscore");
-            // The level is read only when "highscore" exists. It is 0 if "level" was never saved,
-            // which GenerateNewGame corrects to 1.
-            Level = PlayerPrefs.GetInt("level");
+            // The level is read only when "highscore" exists. It is 1 if "level" was never saved.
+            Level = PlayerPrefs.GetInt("level", 1);
         }
     }   
     /// <summary>

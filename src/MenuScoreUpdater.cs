@@ -13,7 +13,7 @@ public class MenuScoreUpdater : MonoBehaviour {
         if (PlayerPrefs.HasKey("highscore"))
         {
             HighscoreText.text = "HIGHSCORE - " + PlayerPrefs.GetInt("highscore");
-            LevelText.text = PlayerPrefs.GetInt("level").ToString();
+            LevelText.text = PlayerPrefs.GetInt("level", 1).ToString();
         }
         else
         {

@@ -107,6 +107,9 @@ public class NewAdmob : MonoBehaviour {
             // The banner is built with whatever BannerSize and BannerPosition hold right now.
             // Reposition and resize change those fields first and then call this method.
             BannerAd = new BannerView(AdUnitId, BannerSize, BannerPosition);
+            BannerAd.OnAdLoaded += HandleAdLoaded;
+            BannerAd.OnAdFailedToLoad += HandleAdFailedToLoad;
+            BannerAd.OnAdClosed += HandleAdClosed;
 
             // Load the banner with the request.
             BannerAd.LoadAd(createAdRequest());
@@ -244,6 +247,10 @@ public class NewAdmob : MonoBehaviour {
             InterstitialUnitId = AdUnitId;
             // Create an interstitial.
             Interstitial = new InterstitialAd(AdUnitId);
+            Interstitial.OnAdLoaded += HandleInterstitialLoaded;
+            Interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
+            Interstitial.OnAdOpening += HandleInterstitialOpened;
+            Interstitial.OnAdClosed += HandleInterstitialClosed;
                 // Load an interstitial ad.
               Interstitial.LoadAd(createAdRequest());
         }
@@ -480,23 +487,14 @@ public class NewAdmob : MonoBehaviour {
 
     void OnEnable()
     {
-        // These subscriptions use the Interstitial and BannerAd objects created in Awake, which
-        // runs before OnEnable. The subscriptions are Android-only because the ad objects are only
-        // created on Android.
+        // The interstitial and banner handlers are subscribed where each of those objects is made,
+        // in InterstitialStart and BannerStart. The subscriptions are Android-only because the ad
+        // objects are only created on Android.
         if (Application.platform == RuntimePlatform.Android) {
             rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
             rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
             rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
-
-            Interstitial.OnAdLoaded += HandleInterstitialLoaded;
-            Interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
-            Interstitial.OnAdOpening += HandleInterstitialOpened;
-            Interstitial.OnAdClosed += HandleInterstitialClosed;
-
-            BannerAd.OnAdLoaded += HandleAdLoaded;
-            BannerAd.OnAdFailedToLoad += HandleAdFailedToLoad;
-            BannerAd.OnAdClosed += HandleAdClosed;
         }
         print("Events Registered");
     }
