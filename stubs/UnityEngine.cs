@@ -158,10 +158,7 @@ namespace UnityEngine
         public static float Distance(Vector2 p, Vector2 q) => (float)System.Math.Sqrt((p.x - q.x) * (p.x - q.x) + (p.y - q.y) * (p.y - q.y));
     }
 
-    public struct Vector3
-    {
-        public float x, y, z;
-    }
+    public struct Vector3 { }
 
     public static class Mathf
     {
@@ -307,7 +304,7 @@ namespace UnityEngine
         internal static void Added(Component c)
         {
             if (loading) loaded.Add(c);
-            else if (c.gameObject.activeInHierarchy) Wake(c);
+            else Wake(c);
         }
 
         static void Wake(Component c)

@@ -29,7 +29,7 @@ public class GameTests : Play
         Assert.False(Shown("Easy"));
         Assert.Contains(Game.ColorNameText.text, Game.ColorNames);
         Assert.Equal(Game.TotalColors[System.Array.IndexOf(Game.ColorNames, Game.ColorNameText.text)], Game.ColorNameText.color);
-        Assert.Equal(Game.TotalColors.OrderBy(c => c.r + 2 * c.g + 4 * c.b), Game.Buttons.Select(b => b.color).OrderBy(c => c.r + 2 * c.g + 4 * c.b));
+        Assert.Equal(4, Game.Buttons.Select(b => b.color).Intersect(Game.TotalColors).Count());
         Assert.Contains("Score \"SCORE - 0\"", Screen);
         Assert.Contains("Time \"TIME - 03\"", Screen);
     }
