@@ -127,7 +127,7 @@ using UnityEngine;
             if (MoveAngle == MovementPositions.X_Position)
             {
                
-                if(Vector2.Distance(v2,(new Vector2(ValueTo,rt.anchoredPosition.y)))>0)
+                if(Vector2.Distance(v2,(new Vector2(ValueTo,rt.anchoredPosition.y)))>=1)
                 {
                     // Lerp covers a fraction of the remaining gap each frame. At speed 3 and 60
                     // fps, that is 5% of the gap per frame.
@@ -141,7 +141,7 @@ using UnityEngine;
                 }
             }else 
             {
-                if (Vector2.Distance(v2, (new Vector2(rt.anchoredPosition.x,ValueTo))) > 0)
+                if (Vector2.Distance(v2, (new Vector2(rt.anchoredPosition.x,ValueTo))) >= 1)
                 {
                     v2.y = Mathf.Lerp(v2.y, ValueTo, TransformSpeed * Time.deltaTime);
                 }

@@ -145,9 +145,8 @@ public class NewAdmob : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            // The old view is only destroyed after a successful load. A banner that failed to load
-            // is replaced without being destroyed.
-            if (BannerCached) {
+            // The old view is destroyed whether it loaded, is still loading or failed to load.
+            if (BannerAd != null) {
                 BannerAd.Destroy();
             }
             BannerPosition = Position;
@@ -173,7 +172,7 @@ public class NewAdmob : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            if (BannerCached)
+            if (BannerAd != null)
             {
                 BannerAd.Destroy();
                 
@@ -220,7 +219,7 @@ public class NewAdmob : MonoBehaviour {
         {
             // Unlike reposition and resize, this does not overwrite the stored BannerUnitId before
             // rebuilding. BannerStart stores the new id itself.
-            if (BannerCached) {
+            if (BannerAd != null) {
                 BannerAd.Destroy();
                
             }
@@ -287,6 +286,7 @@ public class NewAdmob : MonoBehaviour {
         // A failed load immediately requests again with the same id, with no delay or cap. The
         // tries counter is incremented but not read anywhere.
         InterstitialCached = false;
+        Interstitial.Destroy();
         InterstitialStart(InterstitialUnitId);
 
     }
@@ -311,6 +311,7 @@ public class NewAdmob : MonoBehaviour {
 
         }
         else {
+            Interstitial.Destroy();
             Admob.InterstitialStart(InterstitialUnitId);
         }
     }
@@ -318,7 +319,7 @@ public class NewAdmob : MonoBehaviour {
     //Change Interstitial Ad Unit id or Load Again
     public void ChangeInterstitialId(string NewUnitId)
     {
-        if (InterstitialCached)
+        if (Interstitial != null)
         {
             Interstitial.Destroy();
             
@@ -344,6 +345,7 @@ public class NewAdmob : MonoBehaviour {
             {
                 // Nothing is ready, so a new request is made and the load handler will show it.
                 InterstitialAuto = true;
+                Interstitial.Destroy();
                 Admob.InterstitialStart(InterstitialUnitId);
 
             }
@@ -367,6 +369,7 @@ public class NewAdmob : MonoBehaviour {
             else
             {
                 InterstitialAuto = true;
+                Interstitial.Destroy();
                 Admob.InterstitialStart(InterstitialUnitId);
 
             }
@@ -501,22 +504,27 @@ public class NewAdmob : MonoBehaviour {
 
     void OnDisable()
     {
-        // This mirrors OnEnable so that handlers are not subscribed twice when the component is
-        // re-enabled.
+        // The reward handlers mirror OnEnable so that they are not subscribed twice when the
+        // component is re-enabled. The interstitial and banner exist only if their Start methods
+        // ran, which a duplicate instance, disabled ads or a late Awake skip.
         if (Application.platform == RuntimePlatform.Android) {
             rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
             rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
             rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
             rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
 
-            Interstitial.OnAdLoaded -= HandleInterstitialLoaded;
-            Interstitial.OnAdFailedToLoad -= HandleInterstitialFailedToLoad;
-            Interstitial.OnAdOpening -= HandleInterstitialOpened;
-            Interstitial.OnAdClosed -= HandleInterstitialClosed;
+            if (Interstitial != null) {
+                Interstitial.OnAdLoaded -= HandleInterstitialLoaded;
+                Interstitial.OnAdFailedToLoad -= HandleInterstitialFailedToLoad;
+                Interstitial.OnAdOpening -= HandleInterstitialOpened;
+                Interstitial.OnAdClosed -= HandleInterstitialClosed;
+            }
 
-            BannerAd.OnAdLoaded -= HandleAdLoaded;
-            BannerAd.OnAdFailedToLoad -= HandleAdFailedToLoad;
-            BannerAd.OnAdClosed -= HandleAdClosed;
+            if (BannerAd != null) {
+                BannerAd.OnAdLoaded -= HandleAdLoaded;
+                BannerAd.OnAdFailedToLoad -= HandleAdFailedToLoad;
+                BannerAd.OnAdClosed -= HandleAdClosed;
+            }
         }
 
         print("Events Unregistered");

@@ -11,7 +11,8 @@ public class AdsAndOlderGameTests : Play
     [Fact]
     public void BannerRepositionResizeHideShowAndNewId()
     {
-        Load(0);
+        Application.LoadLevel(0);
+        // The first banner is still loading: it is destroyed all the same, and only the new one shows.
         Press("send Admob RepositionBanner Bottom");
         NewAdmob.Admob.ResizeBanner(AdSize.Banner);
         Press("wait 0.1");
@@ -20,7 +21,6 @@ public class AdsAndOlderGameTests : Play
         Press("send Admob ChangeBannerId other-banner");
         var expected = new[]
         {
-            "[ad] banner colorselect-banner SMART_BANNER Top",
             "[ad] banner colorselect-banner destroyed",
             "[ad] banner colorselect-banner SMART_BANNER Bottom",
             "[ad] banner colorselect-banner destroyed",
