@@ -99,13 +99,13 @@ public class GameController : MonoBehaviour {
 
         UpdateUI();
         int RandomScheme = Random.Range(0, ColorSchemes.Length);
-        int RandomeShape = Random.Range(0, TotalShapes.Length);
+        int RandomShape = Random.Range(0, TotalShapes.Length);
         int[] TryingScheme = new int[4];
         for (int i = 0; i <= 3; i++)
         {
             TryingScheme[i] = int.Parse(ColorSchemes[RandomScheme].Split(':')[i]);
             Buttons[i].color = TotalColors[TryingScheme[i]];
-            Buttons[i].sprite = TotalShapes[RandomeShape];
+            Buttons[i].sprite = TotalShapes[RandomShape];
         }
         CurrentScheme = TryingScheme;
 
