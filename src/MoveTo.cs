@@ -38,21 +38,21 @@ using UnityEngine;
         {
             rt = GetComponent<RectTransform>();
         }
-        string[] tagArray = args.Split(':');
-        TransformSpeed = int.Parse(tagArray[2]);
-        ValueFrom = int.Parse(tagArray[0]);
-        ValueTo = int.Parse(tagArray[1]);
+        string[] parts = args.Split(':');
+        TransformSpeed = int.Parse(parts[2]);
+        ValueFrom = int.Parse(parts[0]);
+        ValueTo = int.Parse(parts[1]);
         if (rt)
         {
             // For an axis other than "x" or "y", the previous axis is kept and the position is not
             // snapped.
-            if (tagArray[3] == "x")
+            if (parts[3] == "x")
             { 
                 MoveAngle = MovementPositions.X_Position;
                 v2 = new Vector2(ValueFrom, rt.anchoredPosition.y);
                 rt.anchoredPosition = v2;
             }
-            else if (tagArray[3] == "y")
+            else if (parts[3] == "y")
             { 
                 MoveAngle = MovementPositions.Y_Position;
                 v2 = new Vector2(rt.anchoredPosition.x,ValueFrom);
